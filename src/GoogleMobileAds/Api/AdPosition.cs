@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Where a banner is anchored on the screen.
+    /// </summary>
+    public enum AdPosition
+    {
+        Top = 0,
+        Bottom = 1
+    }
+}

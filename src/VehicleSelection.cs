@@ -1,0 +1,122 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class VehicleSelection
+:
+MonoBehaviour {
+
+	public Transform cam;
+	public Transform[] cars;
+	public float speed = 2.5f;
+	int i;
+	public int[] prices;
+	public GameObject unlockbtn;
+	int currCarPrice;
+	public Text price;
+	public Text TotalEarning;
+	public GameObject selectbtn;
+	public GameObject cashDialog;
+	public Slider topspeed;
+	public Slider handling;
+	public Slider suspension;
+	public Animator anim;
+	public AudioSource aud;
+	public AudioClip clp;
+
+
+	// Use this for initialization
+	void Start () {
+		// Marks that the player has been here, which stops MainMenuScript from opening the
+		// settings on start.
+		PlayerPrefs.SetInt ("FirstTime", 1);
+		topspeed.value = 35;
+		handling.value = 40;
+		suspension.value =30;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();
+		// Wraps past either end of the car list. The slider offsets are adjusted to match the
+		// wrap.
+		if (i < 0) {
+			i = cars.Length - 1;
+			topspeed.value += cars.Length * cars.Length*4;
+			handling.value += cars.Length * cars.Length*4;
+			suspension.value += cars.Length * cars.Length*4;
+		}
+		if (i == cars.Length) {
+			i = 0;
+			topspeed.value = 35;
+			handling.value = 40;
+			suspension.value =30;
+		}
+		// Eases the camera toward the selected car over several frames.
+		cam.position = Vector3.Lerp (cam.position, cars [i].position, Time.deltaTime * speed);
+
+		if (currCarPrice == 0 ||PlayerPrefs.GetInt("Unlocked" + i) ==i) {
+			price.text = "Mine".ToString();
+		} else {
+			price.text = currCarPrice.ToString();
+		}
+
+		currCarPrice = prices [i];
+
+		// An unlock is stored as "Unlocked"+i = i. A price of 0 also counts as owned.
+		if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) ==i) {
+			unlockbtn.SetActive (false);
+			selectbtn.SetActive (true);
+		} else {
+			unlockbtn.SetActive (true);
+			selectbtn.SetActive (false);
+		}
+	}
+
+	public void Next(){
+		aud.PlayOneShot (clp);
+		i++;
+		// Each step shifts the sliders by cars.Length*4. With 5 cars, that is 20 per step.
+		topspeed.value += cars.Length*4;
+		handling.value += cars.Length*4;
+		suspension.value += cars.Length*4;
+
+	}
+
+	public void Back(){
+		aud.PlayOneShot (clp);
+		i--;
+		topspeed.value-= cars.Length*4;
+		handling.value -= cars.Length*4;
+		suspension.value -= cars.Length*4;
+	}
+
+	public void Unlock(){
+		aud.PlayOneShot (clp);
+		// The total must be strictly greater than the price. An exactly equal total opens the cash
+		// dialog instead.
+		if (PlayerPrefs.GetInt ("TotalEarning") > currCarPrice) {
+			
+			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") - currCarPrice);
+			PlayerPrefs.SetInt ("Unlocked" + i, i);
+		} else {
+			anim.SetBool ("NoExit", false);
+			anim.SetBool ("Exit", true);
+		}
+	}
+
+	public void Ok(){
+		aud.PlayOneShot (clp);
+		anim.SetBool ("Exit", false);
+		anim.SetBool ("NoExit", true);
+	}
+
+	public void Select(){
+		aud.PlayOneShot (clp);
+		PlayerPrefs.SetInt ("SelectedCar", i);
+		Application.LoadLevel (Application.loadedLevel + 1);
+	}
+
+	public void PreviousLevel(){
+		aud.PlayOneShot (clp);
+		Application.LoadLevel (Application.loadedLevel - 1);
+	}
+}
