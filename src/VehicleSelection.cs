@@ -53,13 +53,13 @@ MonoBehaviour {
 		// Eases the camera toward the selected car over several frames.
 		cam.position = Vector3.Lerp (cam.position, cars [i].position, Time.deltaTime * speed);
 
+		currCarPrice = prices [i];
+
 		if (currCarPrice == 0 ||PlayerPrefs.GetInt("Unlocked" + i) ==i) {
 			price.text = "Mine".ToString();
 		} else {
 			price.text = currCarPrice.ToString();
 		}
-
-		currCarPrice = prices [i];
 
 		// An unlock is stored as "Unlocked"+i = i. A price of 0 also counts as owned.
 		if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) ==i) {
@@ -91,9 +91,8 @@ MonoBehaviour {
 
 	public void Unlock(){
 		aud.PlayOneShot (clp);
-		// The total must be strictly greater than the price. An exactly equal total opens the cash
-		// dialog instead.
-		if (PlayerPrefs.GetInt ("TotalEarning") > currCarPrice) {
+		// The total must be at least the price. A smaller total opens the cash dialog instead.
+		if (PlayerPrefs.GetInt ("TotalEarning") >= currCarPrice) {
 			
 			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") - currCarPrice);
 			PlayerPrefs.SetInt ("Unlocked" + i, i);
