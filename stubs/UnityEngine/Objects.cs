@@ -90,8 +90,8 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// The stand-in's player loop: the loaded scene's objects, the frame, and scene loading. The
-	/// host sets makeScene to build a scene's content.
+	/// The stand-in's player loop: the loaded scene's objects, the frame, and scene loading, which
+	/// runs the new scene's first frame. The host sets makeScene to build a scene's content.
 	/// </summary>
 	public static class Engine {
 		public const float step = 1 / 60f;
@@ -135,6 +135,7 @@ namespace UnityEngine {
 				int scene = nextScene;
 				nextScene = -1;
 				Load (scene);
+				Frame ();
 			}
 		}
 
