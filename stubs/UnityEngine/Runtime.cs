@@ -59,10 +59,6 @@ namespace UnityEngine {
 			prefs [key] = value;
 			File.WriteAllLines (path, prefs.Select (p => p.Key + "=" + p.Value));
 		}
-
-		public static void DeleteAll () {
-			File.Delete (path);
-		}
 	}
 
 	public static class Debug {
