@@ -78,7 +78,7 @@ class Program {
 			Console.WriteLine ("locked: " + held.name);
 			return;
 		}
-		foreach (var script in Engine.objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ()) {
+		foreach (var script in Engine.Scripts ()) {
 			var method = script.GetType ().GetMethod (words [0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
 			var parameters = method?.GetParameters ();
 			if (method != null && parameters.Length == words.Length - 1 && parameters.All (p => p.ParameterType == typeof (int))) {

@@ -142,7 +142,8 @@ namespace UnityEngine {
 		internal static List<Collider> Colliders () =>
 			objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<Collider> ()).Where (c => c.enabled).ToList ();
 
-		static List<MonoBehaviour> Scripts () => objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+		/// <summary>The scripts on the scene's active objects.</summary>
+		public static List<MonoBehaviour> Scripts () => objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 
 		static void Call (MonoBehaviour script, string method, params object [] args) {
 			script.GetType ().GetMethod (method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke (script, args);
