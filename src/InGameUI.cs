@@ -165,6 +165,7 @@ MonoBehaviour {
 		Pauseanim.SetBool ("Exit",false);
 		isGamePaused =false;
 		isGameStart = true;
+		CancelInvoke ("TimeScaleZero");
 		Time.timeScale = 1;
 		DeActiveAll (true);
 	}

@@ -53,13 +53,14 @@ public class RuleTests : PlayTest {
 	}
 
 	[Fact]
-	public void PauseFreezesTimeTwoSecondsLaterAndResumeRestoresIt () {
-		var screens = Screens ([.. round, "BtnPause", "swipe 0 100", "show", "wait 2", "swipe 0 100", "show", "BtnResume", "swipe 0 100", "show"]);
+	public void PauseFreezesTimeTwoSecondsLaterUnlessResumedBefore () {
+		var screens = Screens ([.. round, "BtnPause", "swipe 0 100", "show", "wait 2", "swipe 0 100", "show", "BtnResume", "swipe 0 100", "show", "BtnPause", "wait 1", "BtnResume", "wait 2", "swipe 0 100", "show"]);
 		Assert.Contains ("PauseDialog open", screens [1]);
 		Assert.Contains ("Camera at (0.00, 5.00, -10.00) facing (0.00, 0.00, -2.08)", screens [1]);
 		Assert.Contains ("facing (0.00, 0.00, -2.08)", screens [2]);
 		Assert.Contains ("PauseDialog closed", screens [3]);
 		Assert.Contains ("facing (0.00, 0.00, -4.17)", screens [3]);
+		Assert.Contains ("facing (0.00, 0.00, -6.25)", screens [4]);
 	}
 
 	[Fact]

@@ -87,6 +87,10 @@ namespace UnityEngine {
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add ((this, methodName, Time.time + time));
 		}
+
+		public void CancelInvoke (string methodName) {
+			Engine.invokes.RemoveAll (i => i.script == this && i.method == methodName);
+		}
 	}
 
 	/// <summary>
