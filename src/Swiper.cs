@@ -18,7 +18,7 @@ public class Swiper : MonoBehaviour
 		roty = originRot.y;
 	}
 	
-	void FixedUpdate ()
+	void Update ()
 	{
 		foreach (Touch touch in Input.touches) {
 			if (touch.phase == TouchPhase.Began) {

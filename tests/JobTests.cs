@@ -80,7 +80,7 @@ public class JobTests : PlayTest {
 
 	[Fact]
 	public void SwipeTurnsTheCameraWithTheRollClamped () {
-		var screens = Screens ("Play", "swipe 200 0", "show", "swipe 0 5000", "show");
+		var screens = Screens ("Play", "wait 0.06", "swipe 200 0", "show", "swipe 0 5000", "show");
 		Assert.Contains ("Camera at (0.00, 0.00, 0.00) facing (0.00, 4.17, 0.00)", screens [1]);
 		Assert.Contains ("facing (0.00, 4.17, -20.00)", screens [2]);
 	}

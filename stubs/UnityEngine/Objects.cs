@@ -98,12 +98,13 @@ namespace UnityEngine {
 	/// runs the new scene's first frame. The host sets makeScene to build a scene's content.
 	/// </summary>
 	public static class Engine {
-		public const float step = 1 / 60f;
+		public const float step = 1 / 60f, fixedStep = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		public static Action<int> makeScene;
 		public static bool quit;
 		internal static int nextScene = -1;
 		internal static readonly List<(MonoBehaviour script, string method, float time)> invokes = new List<(MonoBehaviour, string, float)> ();
+		static float fixedTime;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 
 		public static void Load (int scene) {
@@ -126,7 +127,12 @@ namespace UnityEngine {
 				Call (script, "Start");
 			}
 			var running = Scripts ().Where (s => s.started).ToList ();
-			running.ForEach (s => Call (s, "FixedUpdate"));
+			float frameDelta = Time.deltaTime;
+			Time.deltaTime = fixedStep;
+			for (; fixedTime + fixedStep <= Time.time; fixedTime += fixedStep) {
+				running.ForEach (s => Call (s, "FixedUpdate"));
+			}
+			Time.deltaTime = frameDelta;
 			Triggers ();
 			running.ForEach (s => Call (s, "Update"));
 			foreach (var due in invokes.Where (i => i.time <= Time.time).ToList ()) {

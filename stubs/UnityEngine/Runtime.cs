@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine {
 	public static class Time {
-		/// <summary>The frame's step times timeScale.</summary>
+		/// <summary>The frame's step times timeScale; in FixedUpdate, the fixed step, which runs on game time.</summary>
 		public static float deltaTime, time, timeScale = 1;
 	}
 
