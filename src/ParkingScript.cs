@@ -32,18 +32,16 @@ MonoBehaviour {
 	void Update () {
 		
 		if (GameObject.FindGameObjectWithTag ("Parking") != null) {
-			Vector3 forward = transform.TransformDirection (Vector3.forward);
 			parkingarea = GameObject.FindGameObjectWithTag ("Parking");
-			Vector3 toOther = parkingarea.transform.position - transform.position;
 			// The car counts as aligned only when dot > 0.98, which means within about 11 degrees
 			// of the spot's forward direction.
 			dot = Vector3.Dot (transform.forward, parkingarea.transform.forward);
 
 		}
-		Vector3 forward1 = transform.TransformDirection (Vector3.up);
-		Debug.DrawRay (transform.position, -forward1 * 2, Color.green);
+		Vector3 up = transform.TransformDirection (Vector3.up);
+		Debug.DrawRay (transform.position, -up * 2, Color.green);
 		// Casts a ray 2 units straight down from the car to find the spot underneath.
-		if (Physics.Raycast (transform.position,-forward1, out hit, 2)) {
+		if (Physics.Raycast (transform.position,-up, out hit, 2)) {
 			if (hit.collider.tag == "Parking" && dot > 0.98f)
 			{ 
 				parking	= hit.collider.gameObject;
