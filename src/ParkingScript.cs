@@ -17,7 +17,7 @@ MonoBehaviour {
 	/// <summary>
 	/// Counts the spots already parked in. It also indexes the next spot in parkings.
 	/// </summary>
-	int i;
+	int parkedCount;
 	float dot;
 
 	public AudioSource aud;
@@ -53,7 +53,7 @@ MonoBehaviour {
 				if(parkingfill.GetComponent<Image>().fillAmount == 0){
 					GameObject.FindGameObjectWithTag("GameUI").GetComponent<InGameUI>().ParkScore();
 					Park();
-					if(i < parkings.Length){
+					if(parkedCount < parkings.Length){
 					
 					GameObject.FindGameObjectWithTag("GameUI").GetComponent<InGameUI>().DeActiveAll(false);
 						carcanvas.SetActive(false);
@@ -63,9 +63,9 @@ MonoBehaviour {
 					
 					}
 
-					// i was just incremented by Park, so equality means the last spot has been
-					// filled.
-					if(i == parkings.Length){
+					// parkedCount was just incremented by Park, so equality means the last spot has
+					// been filled.
+					if(parkedCount == parkings.Length){
 						
 						hit.collider.enabled = false;
 						carcanvas.SetActive(false);
@@ -89,17 +89,17 @@ MonoBehaviour {
 	public void Park(){
 		// Freezes the car while the objective dialog is shown. ObjectiveOK releases it.
 		gameObject.GetComponent<Rigidbody> ().isKinematic = true;
-		if (i < parkings.Length) {
-			i++;
+		if (parkedCount < parkings.Length) {
+			parkedCount++;
 		}
 	}
 
 	public void ObjectiveOK(){
 		GameObject.FindGameObjectWithTag("GameUI").GetComponent<InGameUI>().DeActiveAll(true);
 		aud.PlayOneShot (clp);
-		// Activates the next spot, using i after Park has incremented it.
-		if (parkings[i] != null) {
-			parkings [i].SetActive (true);
+		// Activates the next spot, using parkedCount after Park has incremented it.
+		if (parkings[parkedCount] != null) {
+			parkings [parkedCount].SetActive (true);
 		}
 		carcanvas.SetActive (true);
 		anim.SetBool ("Exit", false);

@@ -7,7 +7,7 @@ MonoBehaviour {
 	public Transform cam;
 	public Transform[] cars;
 	public float speed = 2.5f;
-	int i;
+	int carIndex;
 	public int[] prices;
 	public GameObject unlockbtn;
 	int currCarPrice;
@@ -38,31 +38,31 @@ MonoBehaviour {
 		TotalEarning.text = PlayerPrefs.GetInt ("TotalEarning").ToString ();
 		// Wraps past either end of the car list. The slider offsets are adjusted to match the
 		// wrap.
-		if (i < 0) {
-			i = cars.Length - 1;
+		if (carIndex < 0) {
+			carIndex = cars.Length - 1;
 			topspeed.value += cars.Length * cars.Length*4;
 			handling.value += cars.Length * cars.Length*4;
 			suspension.value += cars.Length * cars.Length*4;
 		}
-		if (i == cars.Length) {
-			i = 0;
+		if (carIndex == cars.Length) {
+			carIndex = 0;
 			topspeed.value = 35;
 			handling.value = 40;
 			suspension.value =30;
 		}
 		// Eases the camera toward the selected car over several frames.
-		cam.position = Vector3.Lerp (cam.position, cars [i].position, Time.deltaTime * speed);
+		cam.position = Vector3.Lerp (cam.position, cars [carIndex].position, Time.deltaTime * speed);
 
-		currCarPrice = prices [i];
+		currCarPrice = prices [carIndex];
 
-		if (currCarPrice == 0 ||PlayerPrefs.GetInt("Unlocked" + i) ==i) {
+		if (currCarPrice == 0 ||PlayerPrefs.GetInt("Unlocked" + carIndex) ==carIndex) {
 			price.text = "Mine".ToString();
 		} else {
 			price.text = currCarPrice.ToString();
 		}
 
-		// An unlock is stored as "Unlocked"+i = i. A price of 0 also counts as owned.
-		if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + i) ==i) {
+		// An unlock is stored as "Unlocked"+carIndex = carIndex. A price of 0 also counts as owned.
+		if (currCarPrice == 0 || PlayerPrefs.GetInt("Unlocked" + carIndex) ==carIndex) {
 			unlockbtn.SetActive (false);
 			selectbtn.SetActive (true);
 		} else {
@@ -73,7 +73,7 @@ MonoBehaviour {
 
 	public void Next(){
 		aud.PlayOneShot (clp);
-		i++;
+		carIndex++;
 		// Each step shifts the sliders by cars.Length*4. With 5 cars, that is 20 per step.
 		topspeed.value += cars.Length*4;
 		handling.value += cars.Length*4;
@@ -83,7 +83,7 @@ MonoBehaviour {
 
 	public void Back(){
 		aud.PlayOneShot (clp);
-		i--;
+		carIndex--;
 		topspeed.value-= cars.Length*4;
 		handling.value -= cars.Length*4;
 		suspension.value -= cars.Length*4;
@@ -95,7 +95,7 @@ MonoBehaviour {
 		if (PlayerPrefs.GetInt ("TotalEarning") >= currCarPrice) {
 			
 			PlayerPrefs.SetInt ("TotalEarning", PlayerPrefs.GetInt ("TotalEarning") - currCarPrice);
-			PlayerPrefs.SetInt ("Unlocked" + i, i);
+			PlayerPrefs.SetInt ("Unlocked" + carIndex, carIndex);
 		} else {
 			anim.SetBool ("NoExit", false);
 			anim.SetBool ("Exit", true);
@@ -110,7 +110,7 @@ MonoBehaviour {
 
 	public void Select(){
 		aud.PlayOneShot (clp);
-		PlayerPrefs.SetInt ("SelectedCar", i);
+		PlayerPrefs.SetInt ("SelectedCar", carIndex);
 		Application.LoadLevel (Application.loadedLevel + 1);
 	}
 
