@@ -33,7 +33,7 @@ public class LevelSelection : MonoBehaviour {
 		for (int i = 0; i < levels.Length; i++) {
 			// Uses <=, so button 0 is always open. An unlockLevel of 3 opens buttons 0 through 3.
 			if (i <= unlockedlevels) {
-				levels [i].GetComponent<Button> ().interactable = true;
+				levels [i].interactable = true;
 				// Removes the lock image on the button's first child.
 				Destroy (levels [i].transform.GetChild (0).GetComponent<Image> ());
 
@@ -47,11 +47,11 @@ public class LevelSelection : MonoBehaviour {
 	
 	}
 
-	public void OpenLevel(int a){
+	public void OpenLevel(int level){
 		aud.PlayOneShot (clp);
 		loading.SetActive (true);
 		ShowAds.Instance.InitializeAdmobInterstitial ();
-		Application.LoadLevel (a);
+		Application.LoadLevel (level);
 	}
 
 	public void Back(){

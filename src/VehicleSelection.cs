@@ -56,7 +56,7 @@ MonoBehaviour {
 		currCarPrice = prices [carIndex];
 
 		if (currCarPrice == 0 ||PlayerPrefs.GetInt("Unlocked" + carIndex) ==carIndex) {
-			price.text = "Mine".ToString();
+			price.text = "Mine";
 		} else {
 			price.text = currCarPrice.ToString();
 		}
